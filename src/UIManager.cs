@@ -58,6 +58,8 @@ public class UIManager : MonoBehaviour
 		saveDeaths = PlayerPrefs.GetInt("saveDeaths");
 		controlSave = PlayerPrefs.GetInt("controlSave");
 		difficultySave = PlayerPrefs.GetInt("difficultySave");
+		androidControlAccelero = controlSave > 0;
+		difficultyGame = difficultySave > 0;
 
 	}
 

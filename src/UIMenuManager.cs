@@ -175,17 +175,17 @@ public class UIMenuManager : MonoBehaviour
         // main buttons from appearing. The delay is in seconds.
         Invoke("DisplayStuffButton", 3);
 
-        // Only a positive saved value changes a label. At zero, whatever text the scene holds is
-        // kept.
+        // Only a positive saved value changes a label and the flip state behind it. At zero,
+        // whatever text the scene holds is kept.
         if (difficultySave2 > 0)
         {
             DifficultyText.text = ("Difficulty: Hard");
-
+            androidDifficultyLol = 30;
         }
         if (controlSave2 > 0)
         {
             ControlsText.text = ("Controls: Accelero");
-
+            androidControlAcce = 30;
         }
 
 
