@@ -91,7 +91,7 @@ namespace UnityEngine
 	/// <summary>Ints by key, written by Save to a file in the working directory and read back from it at first use.</summary>
 	public static class PlayerPrefs
 	{
-		public const string FileName = "PlayerPrefs.txt";
+		const string FileName = "PlayerPrefs.txt";
 		static Dictionary<string, int> values;
 
 		static Dictionary<string, int> Values
