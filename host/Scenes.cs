@@ -59,9 +59,12 @@ public static class Scenes
 		frodo.tag = "AnimFrodo";
 		frodo.AddComponent<Animator>();
 
-
-		new GameObject("Furcat").AddComponent<FurcatIntro>().FurcatHide = 6f;
-		new GameObject("Velvalor").AddComponent<VelvalorChar>().VelvalorHide = 8f;
+		GameObject furcat = new GameObject("Furcat");
+		furcat.AddComponent<SpriteRenderer>();
+		furcat.AddComponent<FurcatIntro>().FurcatHide = 6f;
+		GameObject velvalor = new GameObject("Velvalor");
+		velvalor.AddComponent<SpriteRenderer>();
+		velvalor.AddComponent<VelvalorChar>().VelvalorHide = 8f;
 		GameObject image = new GameObject("FadeImage");
 		image.AddComponent<RawImage>();
 		image.AddComponent<FadeInOutImage>();

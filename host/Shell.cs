@@ -55,7 +55,14 @@ public class Shell
 		Button button = shown?.GetComponent<Button>();
 		if (button == null)
 			return "No button " + name + " is shown.\n";
-		button.onClick.Invoke();
+		try
+		{
+			button.onClick.Invoke();
+		}
+		catch (Exception e)
+		{
+			Engine.Report("click " + name, e);
+		}
 		return Application.quitRequested ? "The game has quit.\n" : "";
 	}
 
@@ -63,6 +70,7 @@ public class Shell
 	{
 		StringBuilder screen = new StringBuilder("Scene: " + Engine.sceneName + "\n");
 		StringBuilder buttons = new StringBuilder();
+		StringBuilder others = new StringBuilder();
 		GameObject car = null;
 		foreach (GameObject o in Engine.Objects)
 		{
@@ -76,10 +84,38 @@ public class Shell
 				screen.Append("  \"" + text.text.Replace("\n", " ") + "\"" + (alpha < 1f ? string.Format(CultureInfo.InvariantCulture, " (alpha {0:0.00})", alpha) : "") + "\n");
 			if (o.GetComponent<Button>() != null)
 				buttons.Append(" [" + o.name + "]");
+			others.Append(Sight(o));
 		}
-		screen.Append("Buttons:" + buttons + "\n");
+		screen.Append("Buttons:" + buttons + "\n" + others);
 		if (car != null)
 			screen.Append(string.Format(CultureInfo.InvariantCulture, "Car x: {0:0.00}{1}\n", car.transform.position.x, car.activeSelf ? "" : " (crashed)"));
 		return screen.ToString();
+	}
+
+	/// <summary>
+	/// A line for an object with a sprite, raw image or animator (name, tag, place, alpha below 1,
+	/// animator state and trigger), the road's texture and offset, or the light's intensity.
+	/// </summary>
+	static string Sight(GameObject o)
+	{
+		Renderer renderer = o.GetComponent<Renderer>();
+		Light light = o.GetComponent<Light>();
+		Animator animator = o.GetComponent<Animator>();
+		float? alpha = (renderer as SpriteRenderer)?.color.a ?? o.GetComponent<RawImage>()?.color.a;
+		string line = "  " + o.name.Replace("(Clone)", "") + (o.tag == "Untagged" ? "" : " <" + o.tag + ">");
+		if (light != null)
+			return line + string.Format(CultureInfo.InvariantCulture, ": light {0:0.00}\n", light.intensity);
+		if (alpha == null && renderer != null)
+			return line + string.Format(CultureInfo.InvariantCulture, ": texture {0}, offset {1:0.00}\n", renderer.material.mainTexture?.name, renderer.material.mainTextureOffset.y);
+		if (alpha == null && animator == null)
+			return "";
+		line += string.Format(CultureInfo.InvariantCulture, " at {0:0.00}, {1:0.00}", o.transform.position.x, o.transform.position.y);
+		if (alpha < 1f)
+			line += string.Format(CultureInfo.InvariantCulture, ", alpha {0:0.00}", alpha);
+		if (animator?.state != null)
+			line += ", state " + animator.state;
+		if (animator?.lastTrigger != null)
+			line += ", trigger " + animator.lastTrigger;
+		return line + "\n";
 	}
 }

@@ -6,9 +6,11 @@ public class MenuTests
 	[Fact]
 	public void StartUpShowsPleaseWaitThenTheMainButtons()
 	{
-		Play play = Play.Launch(("difficultySave", 1), ("controlSave", 1));
-		Assert.True(Play.Shown("PleaseWaitButton"));
-		Assert.False(Play.Shown("PlayButton") || Play.Shown("BackMenuButton") || Play.Shown("OptionDifficultyText"));
+		Play play = Play.Launch(("difficultySave", 1), ("controlSave", 1), ("overallScore", 1300000));
+		Assert.Contains("Buttons: [PleaseWaitButton] [AnimFrodo]\n", play.Run("show"));
+		Assert.False(Play.Shown("OptionDifficultyText"));
+		Assert.Equal("No button BuyFormula1 is shown.\n", play.Click("BuyFormula1"));
+		Assert.Equal(1300000, PlayerPrefs.GetInt("overallScore"));
 
 		play.Wait(3.1f);
 		foreach (string name in new[] { "PlayButton", "MyGarageButton", "OptionsButton", "HighScoreButton", "ExitButton" })
@@ -125,20 +127,35 @@ public class MenuTests
 	{
 		Play play = Play.Launch();
 		play.Click("AnimFrodo");
-		Assert.Equal("VelvalorPushMenu", GameObject.FindGameObjectWithTag("AnimFrodo").GetComponent<Animator>().lastTrigger);
+		Assert.Contains("  AnimFrodo <AnimFrodo> at 0.00, 0.00, trigger VelvalorPushMenu\n", play.Run("show"));
 
-		GameObject furcat = GameObject.Find("Furcat");
 		play.Wait(1f);
-		Assert.True(furcat.transform.position.x < -1.5f);
-		Assert.InRange(GameObject.Find("Velvalor").transform.position.x, 1.5f, 2.5f);
-		float pulse = Mathf.Sin(Time.time);
-		Assert.Equal(pulse, Play.Find<UnityEngine.UI.RawImage>().color.a, 3);
-		Assert.Equal(pulse, GameObject.Find("FadeSprite").GetComponent<SpriteRenderer>().color.a, 3);
+		string screen = play.Run("show");
+		Assert.Contains("  Furcat at -2.00, 0.00\n", screen);
+		Assert.Contains("  Velvalor at 2.00, ", screen);
+		string pulse = System.FormattableString.Invariant($"0.00, 0.00, alpha {Mathf.Sin(Time.time):0.00}\n");
+		Assert.Contains("  FadeImage at " + pulse, screen);
+		Assert.Contains("  FadeSprite at " + pulse, screen);
 
 		play.Wait(5.5f);
-		Assert.Null(GameObject.Find("Furcat"));
-		Assert.NotNull(GameObject.Find("Velvalor"));
+		Assert.DoesNotContain("  Furcat at", screen = play.Run("show"));
+		Assert.Contains("  Velvalor at", screen);
 		play.Wait(2f);
-		Assert.Null(GameObject.Find("Velvalor"));
+		Assert.DoesNotContain("  Velvalor at", play.Run("show"));
+	}
+
+	[Fact]
+	public void AClickWhoseHandlerThrowsIsPrintedOnceAndTheMenuGoesOn()
+	{
+		Play play = Play.Menu();
+		GameObject.Find("OptionsButton").GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => throw new System.InvalidOperationException("broken"));
+		System.IO.StringWriter errors = new System.IO.StringWriter();
+		System.Console.SetError(errors);
+		Assert.Equal("", play.Click("OptionsButton"));
+		play.Click("BackMenuButton");
+		play.Click("OptionsButton");
+		System.Console.SetError(new System.IO.StreamWriter(System.Console.OpenStandardError()) { AutoFlush = true });
+		Assert.Equal("click OptionsButton: InvalidOperationException: broken\n", errors.ToString().Replace("\r", ""));
+		Assert.True(Play.Shown("ChangeDiffButton"));
 	}
 }

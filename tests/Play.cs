@@ -23,13 +23,8 @@ public sealed class Play
 		shell = new Shell();
 	}
 
-	/// <summary>The menu at launch, its first frame run.</summary>
-	public static Play Launch(params (string, int)[] saved)
-	{
-		Play play = new Play(saved);
-		play.Wait(Shell.FrameLength);
-		return play;
-	}
+	/// <summary>The menu at launch, as the player first sees it.</summary>
+	public static Play Launch(params (string, int)[] saved) => new Play(saved);
 
 	/// <summary>The menu once its main buttons show.</summary>
 	public static Play Menu(params (string, int)[] saved)

@@ -143,6 +143,7 @@ public class RoadTests
 		Play.Find<CarSpawner>().gameObject.SetActive(true);
 		Assert.Equal(0, Waves(play, 3.9f));
 		Assert.Equal(3, Waves(play, 2.1f));
+		Assert.Contains(" <Enemy Car> at ", play.Run("show"));
 
 		Play.UI.distance = 1000;
 		Assert.Equal(4, Waves(play, 2.3f));
@@ -246,6 +247,7 @@ public class RoadTests
 		play.Wait(2f);
 		Assert.NotEqual(was.y, decoration.transform.position.y);
 		Assert.Equal(2, Play.Named("Decoration").Length);
+		Assert.Contains("  Decoration", play.Run("show"));
 		play.Wait(1f);
 		Assert.True(Play.Gone(decoration));
 		play.Wait(8.8f);
@@ -259,19 +261,18 @@ public class RoadTests
 	{
 		Play play = Play.Road();
 		Material road = GameObject.Find("Road").GetComponent<Renderer>().material;
-		Light light = GameObject.Find("DirectLight").GetComponent<Light>();
 		Assert.Equal("Road0", road.mainTexture.name);
 		Assert.True(Play.Shown("Rain") && SoundManager.instance.musicRain.isPlaying);
 		Assert.Equal(Time.time * 0.8f, road.mainTextureOffset.y, 3);
 
 		Play.UI.distance = 150;
 		play.Wait(0.1f);
-		Assert.Equal("Road2", road.mainTexture.name);
+		Assert.Contains("  Road: texture Road2, offset ", play.Run("show"));
 		Assert.False(Play.Shown("Rain") || SoundManager.instance.musicRain.isPlaying);
 
 		Play.UI.distance = 250;
 		play.Wait(0.1f);
-		Assert.Equal(0.2f, light.intensity);
+		Assert.Contains("  DirectLight <DirectLight>: light 0.20\n", play.Run("show"));
 		Assert.True(Play.Car.NightOn);
 
 		Play.UI.distance = 750;
@@ -296,7 +297,7 @@ public class RoadTests
 		Play play = Play.Road();
 		play.Click("LightsButton");
 		Assert.Equal("LightsON", Play.Car.animator.lastTrigger);
-		Assert.True(Play.Shown("HeadLights"));
+		Assert.Contains("  HeadLights <LightsCar> at 0.00, -3.00\n", play.Run("show"));
 		play.Click("LightsButton");
 		Assert.Equal("LightsOFF", Play.Car.animator.lastTrigger);
 		Assert.False(Play.Shown("HeadLights"));
