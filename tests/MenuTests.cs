@@ -149,12 +149,13 @@ public class MenuTests
 	{
 		Play play = Play.Menu();
 		GameObject.Find("OptionsButton").GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => throw new System.InvalidOperationException("broken"));
+		System.IO.TextWriter console = System.Console.Error;
 		System.IO.StringWriter errors = new System.IO.StringWriter();
 		System.Console.SetError(errors);
 		Assert.Equal("", play.Click("OptionsButton"));
 		play.Click("BackMenuButton");
 		play.Click("OptionsButton");
-		System.Console.SetError(new System.IO.StreamWriter(System.Console.OpenStandardError()) { AutoFlush = true });
+		System.Console.SetError(console);
 		Assert.Equal("click OptionsButton: InvalidOperationException: broken\n", errors.ToString().Replace("\r", ""));
 		Assert.True(Play.Shown("ChangeDiffButton"));
 	}
