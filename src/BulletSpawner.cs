@@ -105,6 +105,7 @@ public class BulletSpawner : MonoBehaviour
 				// Sonar and railgun spawn no bullets. They switch on a scene object and switch it
 				// off again after 2.5 s or 3 s.
 				CarController.instance.SonarONOFF.SetActive(true);
+				CancelInvoke("SonarOFF"); //a fast car fires again before the last one is off
 				Invoke("SonarOFF", 2.5f); //stop sonar
 				FireSonar.Play();
             }
@@ -112,6 +113,7 @@ public class BulletSpawner : MonoBehaviour
 			if (CarController.instance.weaponSelected == 5) //if railgun selected
 			{
 				CarController.instance.RailGunONOFF.SetActive(true);
+				CancelInvoke("RailOFF"); //a fast car fires again before the last one is off
 				Invoke("RailOFF", 3f); //stop raily gun
 				FireRailgun.Play();
 			}

@@ -33,7 +33,7 @@ public class RoadTests
 	[InlineData(5, "RailGunONOFF", 3f)]
 	public void SonarAndRailgunSwitchOnForTheirTime(int weapon, string beam, float lasts)
 	{
-		Play play = Play.Road();
+		Play play = Play.Road(("SelectedCars", 5));
 		Play.Car.weaponSelected = weapon;
 		play.Click("FireLaserButton");
 		play.Wait(lasts - 0.1f);
@@ -41,6 +41,13 @@ public class RoadTests
 		Assert.Equal(0, Shots);
 		play.Wait(0.2f);
 		Assert.False(Play.Shown(beam));
+
+		// Car 5 cools down in 1.5 s, so it fires again while a beam is on; the later beam lasts its whole time.
+		play.Click(FireButtons[weapon - 1]);
+		play.Wait(1.6f);
+		play.Click(FireButtons[weapon - 1]);
+		play.Wait(lasts - 0.1f);
+		Assert.True(Play.Shown(beam));
 	}
 
 	[Theory]

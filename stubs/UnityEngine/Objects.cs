@@ -128,6 +128,11 @@ namespace UnityEngine
 		{
 			Engine.Schedule(this, methodName, time, repeatRate);
 		}
+
+		public void CancelInvoke(string methodName)
+		{
+			Engine.Cancel(this, methodName);
+		}
 	}
 
 	/// <summary>Position and rotation about z; children follow their parent's moves.</summary>
