@@ -1212,8 +1212,8 @@ public class CarController : MonoBehaviour
 
 		InvokeRepeating("FuelUpdate", 2.0f, 2.0f);
 
-		// The integer Random.Range excludes its upper bound, so values 0 to 2 can come up here.
-		randomMusic = UnityEngine.Random.Range(0,3);
+		// The integer Random.Range excludes its upper bound, so values 0 to 3 can come up here.
+		randomMusic = UnityEngine.Random.Range(0,4);
 		if(randomMusic == 0)
 		{
 			SoundManager.instance.musicSourceMain.Play();

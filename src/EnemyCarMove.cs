@@ -38,11 +38,6 @@ public class EnemyCarMove : MonoBehaviour
     {
     
 
-        // This hard-mode bonus is overwritten below, since every distance sets speed.
-        if (CarController.instance.difficultyhard == true)
-        {
-            speed = speed + 1f;
-        }
         renderer2 = gameObject.GetComponent<SpriteRenderer>();
 
         // Checks run in order without else, so the last one that passes wins; at 1000 the speed is
@@ -92,6 +87,12 @@ public class EnemyCarMove : MonoBehaviour
         {
             speed = crazyspeed8;
             randomic = 0f;
+        }
+
+        // The hard-mode bonus comes after the distance checks, since every distance sets speed.
+        if (CarController.instance.difficultyhard == true)
+        {
+            speed = speed + 1f;
         }
 
         if (canShoot == true)
