@@ -73,13 +73,12 @@ public class BulletMover : MonoBehaviour
 			CarController.instance.Invoke("SetBonusTextOff",2f);
 
 			//Explode and Destroy bullet
-			Vector3 jmash = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
 			// The integer Random.Range leaves out its max, so (0, 1) always gives 0. Only
 			// explosions[0] is ever spawned, so that slot must be filled.
 			explosionNo = Random.Range(0, 1);
 			// The explosion spawns at the bullet's position, not the target's, and copies the
 			// bullet's rotation.
-			Instantiate(explosions[explosionNo], jmash, transform.rotation); //explode car
+			Instantiate(explosions[explosionNo], transform.position, transform.rotation); //explode car
 			Destroy(gameObject);
 		}
 
@@ -97,9 +96,8 @@ public class BulletMover : MonoBehaviour
 			CarController.instance.Invoke("SetBonusTextOff3", 2f);
 
 			//Destroyed and Explode bullet
-			Vector3 smedTower = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
 			explosionNo = Random.Range(0, 1);
-			Instantiate(explosions[explosionNo], smedTower, transform.rotation); //explode car
+			Instantiate(explosions[explosionNo], transform.position, transform.rotation); //explode car
 			Destroy(gameObject);
 		}
 
@@ -116,9 +114,8 @@ public class BulletMover : MonoBehaviour
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 
 			//Destroyed and Explode bullet
-			Vector3 special = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
 			explosionNo = Random.Range(0, 1);
-			Instantiate(explosions[explosionNo], special, transform.rotation); //explode car
+			Instantiate(explosions[explosionNo], transform.position, transform.rotation); //explode car
 			Destroy(gameObject);
 		}
 
@@ -131,9 +128,8 @@ public class BulletMover : MonoBehaviour
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 
 			//Destroyed and Explode bullet
-			Vector3 smashtank = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
 			explosionNo = Random.Range(0, 1);
-			Instantiate(explosions[explosionNo], smashtank, transform.rotation); //explode car
+			Instantiate(explosions[explosionNo], transform.position, transform.rotation); //explode car
 			Destroy(gameObject);
 		}
 
@@ -144,9 +140,8 @@ public class BulletMover : MonoBehaviour
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 
 			//Destroyed and Explode bullet
-			Vector3 smashtank = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
 			explosionNo = Random.Range(0, 1);
-			Instantiate(explosions[explosionNo], smashtank, transform.rotation); //explode car
+			Instantiate(explosions[explosionNo], transform.position, transform.rotation); //explode car
 			Destroy(gameObject);
 		}
 
@@ -157,9 +152,8 @@ public class BulletMover : MonoBehaviour
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 
 			//Destroyed and Explode bullet
-			Vector3 smashtank = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
 			explosionNo = Random.Range(0, 1);
-			Instantiate(explosions[explosionNo], smashtank, transform.rotation); //explode car
+			Instantiate(explosions[explosionNo], transform.position, transform.rotation); //explode car
 			Destroy(gameObject);
 		}
 
@@ -170,9 +164,8 @@ public class BulletMover : MonoBehaviour
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 
 			//Destroyed and Explode bullet
-			Vector3 smashtank = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
 			explosionNo = Random.Range(0, 1);
-			Instantiate(explosions[explosionNo], smashtank, transform.rotation); //explode car
+			Instantiate(explosions[explosionNo], transform.position, transform.rotation); //explode car
 			Destroy(gameObject);
 		}
 
@@ -183,9 +176,8 @@ public class BulletMover : MonoBehaviour
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 
 			//Destroyed and Explode bullet
-			Vector3 smashtank = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
 			explosionNo = Random.Range(0, 1);
-			Instantiate(explosions[explosionNo], smashtank, transform.rotation); //explode car
+			Instantiate(explosions[explosionNo], transform.position, transform.rotation); //explode car
 			Destroy(gameObject);
 		}
 
@@ -196,9 +188,8 @@ public class BulletMover : MonoBehaviour
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 
 			//Destroyed and Explode bullet
-			Vector3 nuke = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
 			explosionNo = Random.Range(0, 1);
-			Instantiate(explosions[explosionNo], nuke, transform.rotation); //explode car
+			Instantiate(explosions[explosionNo], transform.position, transform.rotation); //explode car
 			Destroy(gameObject);
 		}
 
@@ -208,9 +199,8 @@ public class BulletMover : MonoBehaviour
 			//Destroyed obstacle and explode on hit
 			Destroy(col2.gameObject);
 			SoundManager.instance.RandomizeSfxBullet(Explode1,Explode2);
-			Vector3 explosionPos = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
 			explosionNo = Random.Range(0, 1);
-			Instantiate(explosions[explosionNo], explosionPos, transform.rotation); //explode animal
+			Instantiate(explosions[explosionNo], transform.position, transform.rotation); //explode animal
 			// Score and text updates still run after this call, because the object is only removed
 			// at the end of the frame.
 			Destroy(gameObject);
@@ -244,9 +234,8 @@ public class BulletMover : MonoBehaviour
 		{
 			Destroy(col2.gameObject);
 			SoundManager.instance.RandomizeSfxBullet(Explode1,Explode2);
-			Vector3 explosionPos = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
 			explosionNo = Random.Range(0, 1);
-			Instantiate(explosions[explosionNo], explosionPos, transform.rotation);
+			Instantiate(explosions[explosionNo], transform.position, transform.rotation);
 			Destroy(gameObject);
 		}
 
@@ -257,9 +246,8 @@ public class BulletMover : MonoBehaviour
 			// the "Bullets2" tag.
 			Destroy(col2.gameObject);
 			SoundManager.instance.RandomizeSfxBullet(Explode1,Explode2);
-			Vector3 explosionPos = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
 			explosionNo = Random.Range(0, 1);
-			Instantiate(explosions[explosionNo], explosionPos, transform.rotation);
+			Instantiate(explosions[explosionNo], transform.position, transform.rotation);
 			Destroy(gameObject);
 		}		
 	}

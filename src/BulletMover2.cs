@@ -46,11 +46,10 @@ public class BulletMover2 : MonoBehaviour
 		{
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 			//Destroyed and Explode bullet
-			Vector3 jmash = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
 			// Always 0, because the integer Random.Range leaves out its max. Only explosions[0] is
 			// used.
 			explosionNo = Random.Range(0, 1);
-			Instantiate(explosions[explosionNo], jmash, transform.rotation); //explode car
+			Instantiate(explosions[explosionNo], transform.position, transform.rotation); //explode car
 			Destroy(gameObject);
 		}
 
@@ -59,9 +58,8 @@ public class BulletMover2 : MonoBehaviour
 		{
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 			//Destroyed and Explode bullet
-			Vector3 smedTower = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
 			explosionNo = Random.Range(0, 1);
-			Instantiate(explosions[explosionNo], smedTower, transform.rotation); //explode car
+			Instantiate(explosions[explosionNo], transform.position, transform.rotation); //explode car
 			Destroy(gameObject);
 		}
 
@@ -70,9 +68,8 @@ public class BulletMover2 : MonoBehaviour
 		{
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 			//Destroyed and Explode bullet
-			Vector3 special = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
 			explosionNo = Random.Range(0, 1);
-			Instantiate(explosions[explosionNo], special, transform.rotation); //explode car
+			Instantiate(explosions[explosionNo], transform.position, transform.rotation); //explode car
 			Destroy(gameObject);
 		}
 
@@ -81,9 +78,8 @@ public class BulletMover2 : MonoBehaviour
 		{
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 			//Destroyed and Explode bullet
-			Vector3 smashtank = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
 			explosionNo = Random.Range(0, 1);
-			Instantiate(explosions[explosionNo], smashtank, transform.rotation); //explode car
+			Instantiate(explosions[explosionNo], transform.position, transform.rotation); //explode car
 			Destroy(gameObject);
 		}
 
@@ -96,9 +92,8 @@ public class BulletMover2 : MonoBehaviour
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 
 			//Destroyed and Explode bullet
-			Vector3 smashtank = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
 			explosionNo = Random.Range(0, 1);
-			Instantiate(explosions[explosionNo], smashtank, transform.rotation); //explode car
+			Instantiate(explosions[explosionNo], transform.position, transform.rotation); //explode car
 			Destroy(gameObject);
 		}
 
@@ -109,9 +104,8 @@ public class BulletMover2 : MonoBehaviour
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 
 			//Destroyed and Explode bullet
-			Vector3 smashtank = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
 			explosionNo = Random.Range(0, 1);
-			Instantiate(explosions[explosionNo], smashtank, transform.rotation); //explode car
+			Instantiate(explosions[explosionNo], transform.position, transform.rotation); //explode car
 			Destroy(gameObject);
 		}
 
@@ -122,9 +116,8 @@ public class BulletMover2 : MonoBehaviour
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 
 			//Destroyed and Explode bullet
-			Vector3 smashtank = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
 			explosionNo = Random.Range(0, 1);
-			Instantiate(explosions[explosionNo], smashtank, transform.rotation); //explode car
+			Instantiate(explosions[explosionNo], transform.position, transform.rotation); //explode car
 			Destroy(gameObject);
 		}
 
@@ -135,9 +128,8 @@ public class BulletMover2 : MonoBehaviour
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 
 			//Destroyed and Explode bullet
-			Vector3 smashtank = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
 			explosionNo = Random.Range(0, 1);
-			Instantiate(explosions[explosionNo], smashtank, transform.rotation); //explode car
+			Instantiate(explosions[explosionNo], transform.position, transform.rotation); //explode car
 			Destroy(gameObject);
 		}
 
@@ -148,9 +140,8 @@ public class BulletMover2 : MonoBehaviour
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 
 			//Destroyed and Explode bullet
-			Vector3 nuke = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
 			explosionNo = Random.Range(0, 1);
-			Instantiate(explosions[explosionNo], nuke, transform.rotation); //explode car
+			Instantiate(explosions[explosionNo], transform.position, transform.rotation); //explode car
 			Destroy(gameObject);
 		}
 
@@ -159,9 +150,8 @@ public class BulletMover2 : MonoBehaviour
 		{
 			Destroy(col2.gameObject);
 			SoundManager.instance.RandomizeSfxBullet(Explode1,Explode2);
-			Vector3 explosionPos = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
 			explosionNo = Random.Range(0, 1);
-			Instantiate(explosions[explosionNo], explosionPos, transform.rotation);
+			Instantiate(explosions[explosionNo], transform.position, transform.rotation);
 			Destroy(gameObject);
 		}
 
@@ -170,9 +160,8 @@ public class BulletMover2 : MonoBehaviour
 		{
 			Destroy(col2.gameObject);
 			SoundManager.instance.RandomizeSfxBullet(Explode1,Explode2);
-			Vector3 explosionPos = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
 			explosionNo = Random.Range(0, 1);
-			Instantiate(explosions[explosionNo], explosionPos, transform.rotation);
+			Instantiate(explosions[explosionNo], transform.position, transform.rotation);
 			Destroy(gameObject);
 		}
 
@@ -183,9 +172,8 @@ public class BulletMover2 : MonoBehaviour
 			SoundManager.instance.RandomizeSfxBullet(Explode1,Explode2);
 			// The explosion and sound play even when the shield soaks up the hit, so the player
 			// sees hits either way.
-			Vector3 explosionPos = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
 			explosionNo = Random.Range(0, 1);
-			Instantiate(explosions[explosionNo], explosionPos, transform.rotation);
+			Instantiate(explosions[explosionNo], transform.position, transform.rotation);
 
 			//Dealing damage and destroy bullet
 			if (CarController.instance.shieldIsOn == false)

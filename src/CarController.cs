@@ -535,12 +535,10 @@ public class CarController : MonoBehaviour
 			{
 				UIManager.instance.score = UIManager.instance.score + 100;
 
-				Vector3 position = new Vector3(col.gameObject.transform.position.x, col.gameObject.transform.position.y, col.gameObject.transform.position.z);
-
 				// The integer overload of Random.Range excludes the upper bound, so only index 0
 				// of explosions can come up here.
 				explosionNo2 = Random.Range(0, 1);
-				Instantiate(explosions[explosionNo2], position, transform.rotation);
+				Instantiate(explosions[explosionNo2], col.gameObject.transform.position, transform.rotation);
 
 				SoundManager.instance.RandomizeSfx(explosionSound2, explosionSound2);
 
@@ -579,10 +577,8 @@ public class CarController : MonoBehaviour
 			{
 				UIManager.instance.score = UIManager.instance.score + 100;
 
-				Vector3 position = new Vector3(col.gameObject.transform.position.x, col.gameObject.transform.position.y, col.gameObject.transform.position.z);
-
 				explosionNo2 = Random.Range(0, 1);
-				Instantiate(explosions[explosionNo2], position, transform.rotation);
+				Instantiate(explosions[explosionNo2], col.gameObject.transform.position, transform.rotation);
 
 				SoundManager.instance.RandomizeSfx(explosionSound2, explosionSound2);
 
@@ -621,10 +617,8 @@ public class CarController : MonoBehaviour
 			{
 				UIManager.instance.score = UIManager.instance.score + 100;
 
-				Vector3 position = new Vector3(col.gameObject.transform.position.x, col.gameObject.transform.position.y, col.gameObject.transform.position.z);
-
 				explosionNo2 = Random.Range(0, 1);
-				Instantiate(explosions[explosionNo2], position, transform.rotation);
+				Instantiate(explosions[explosionNo2], col.gameObject.transform.position, transform.rotation);
 
 				SoundManager.instance.RandomizeSfx(explosionSound2, explosionSound2);
 
@@ -664,10 +658,8 @@ public class CarController : MonoBehaviour
 			{
 				UIManager.instance.score = UIManager.instance.score + 100;
 
-				Vector3 position = new Vector3(col.gameObject.transform.position.x, col.gameObject.transform.position.y, col.gameObject.transform.position.z);
-
 				explosionNo2 = Random.Range(0, 1);
-				Instantiate(explosions[explosionNo2], position, transform.rotation);
+				Instantiate(explosions[explosionNo2], col.gameObject.transform.position, transform.rotation);
 
 				SoundManager.instance.RandomizeSfx(explosionSound2, explosionSound2);
 
@@ -724,10 +716,8 @@ public class CarController : MonoBehaviour
 			{
 				UIManager.instance.score = UIManager.instance.score + 100;
 
-				Vector3 position = new Vector3(col.gameObject.transform.position.x, col.gameObject.transform.position.y, col.gameObject.transform.position.z);
-
 				explosionNo2 = Random.Range(0, 1);
-				Instantiate(explosions[explosionNo2], position, transform.rotation);
+				Instantiate(explosions[explosionNo2], col.gameObject.transform.position, transform.rotation);
 
 				SoundManager.instance.RandomizeSfx(explosionSound2, explosionSound2);
 

@@ -151,10 +151,9 @@ public class EnemyCarMove : MonoBehaviour
         if (col2.gameObject.tag == "RailgunSonar")
         {
             SoundManager.instance.RandomizeSfxBullet(Explode33, Explode34);
-            Vector3 tempX = new Vector3(transform.position.x, transform.position.y, transform.position.z);
             // Int range excludes 1, so this always picks index 0.
             explosionNo1 = Random.Range(0, 1);
-            Instantiate(explosions1[explosionNo1], tempX, transform.rotation);
+            Instantiate(explosions1[explosionNo1], transform.position, transform.rotation);
             Destroy(gameObject);
 
         }
