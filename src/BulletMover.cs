@@ -214,12 +214,12 @@ public class BulletMover : MonoBehaviour
 			}
 			else
             {
-				int dc = UIManager.instance.score;
-				if (dc > 5000)
+				int penalty = UIManager.instance.score;
+				if (penalty > 5000)
 				{
-					dc = 5000;
+					penalty = 5000;
 				}
-				UIManager.instance.score -= dc;
+				UIManager.instance.score -= penalty;
             }			
 
 			// The message always says -5000, even when the score was clamped and less was taken.

@@ -63,40 +63,39 @@ public class BulletSpawner : MonoBehaviour
 		{
 			if (CarController.instance.weaponSelected == 1) //if laser is selected
 			{
-				Vector3 assottPos = new Vector3(this.transform.position.x - 0.3f, this.transform.position.y + 0.3f, this.transform.position.z); //left to center of car
+				Vector3 leftPos = new Vector3(this.transform.position.x - 0.3f, this.transform.position.y + 0.3f, this.transform.position.z); //left to center of car
 				// Slot order in the bullets array matters. Laser uses 2, 3 and 0, rockets use 1,
 				// and plasma uses 4, so the array needs at least five entries.
-				Instantiate(bullets[2], assottPos, transform.rotation); //fire left laser
-				Vector3 assottPos2 = new Vector3(this.transform.position.x, this.transform.position.y + 0.3f, this.transform.position.z); //car center
-				Instantiate(bullets[3], assottPos2, transform.rotation); //fire center laser
-				Vector3 assottPos3 = new Vector3(this.transform.position.x + 0.3f, this.transform.position.y + 0.3f, this.transform.position.z); //right to center of car
-				Instantiate(bullets[0], assottPos3, transform.rotation); //fire right laser
+				Instantiate(bullets[2], leftPos, transform.rotation); //fire left laser
+				Vector3 centerPos = new Vector3(this.transform.position.x, this.transform.position.y + 0.3f, this.transform.position.z); //car center
+				Instantiate(bullets[3], centerPos, transform.rotation); //fire center laser
+				Vector3 rightPos = new Vector3(this.transform.position.x + 0.3f, this.transform.position.y + 0.3f, this.transform.position.z); //right to center of car
+				Instantiate(bullets[0], rightPos, transform.rotation); //fire right laser
 
 				SoundManager.instance.PlaySingle70(fireSound);	//fire sfx
 			}
 
 			if (CarController.instance.weaponSelected == 2) //if rockets selected
 			{
-				Vector3 assottPos = new Vector3(this.transform.position.x -0.3f, this.transform.position.y + 0.3f, this.transform.position.z); //left to center of car
-				Instantiate(bullets[1], assottPos, transform.rotation); //fire rockets
-				Vector3 assottPos2 = new Vector3(this.transform.position.x + 0.3f, this.transform.position.y + 0.3f, this.transform.position.z); //right to center of car
-				Instantiate(bullets[1], assottPos2, transform.rotation); //fire rockets
+				Vector3 leftPos = new Vector3(this.transform.position.x -0.3f, this.transform.position.y + 0.3f, this.transform.position.z); //left to center of car
+				Instantiate(bullets[1], leftPos, transform.rotation); //fire rockets
+				Vector3 rightPos = new Vector3(this.transform.position.x + 0.3f, this.transform.position.y + 0.3f, this.transform.position.z); //right to center of car
+				Instantiate(bullets[1], rightPos, transform.rotation); //fire rockets
 				FireRockers.Play();
 			}
 
 			if (CarController.instance.weaponSelected == 3) //if plasma selected
 			{				
-				// Plasma fires four shots evenly spaced 0.35 apart across the car: -0.7, -0.35,
-				// +0.35 and +0.7.
-				Vector3 assottPos = new Vector3(this.transform.position.x - 0.7f, this.transform.position.y + 0.3f, this.transform.position.z); //far left of car
-				Instantiate(bullets[4], assottPos, transform.rotation); //fire plasma
+				// Plasma fires four shots across the car, at -0.7, -0.35, +0.35 and +0.7.
+				Vector3 farLeftPos = new Vector3(this.transform.position.x - 0.7f, this.transform.position.y + 0.3f, this.transform.position.z); //far left of car
+				Instantiate(bullets[4], farLeftPos, transform.rotation); //fire plasma
 
-				Vector3 assottPos2 = new Vector3(this.transform.position.x + 0.35f, this.transform.position.y + 0.3f, this.transform.position.z); //right to center of car
-				Instantiate(bullets[4], assottPos2, transform.rotation); //fire plasma
-				Vector3 assottPos3 = new Vector3(this.transform.position.x - 0.35f, this.transform.position.y + 0.3f, this.transform.position.z); //left to center of car
-				Instantiate(bullets[4], assottPos3, transform.rotation); //fire plasma
-				Vector3 assottPos4 = new Vector3(this.transform.position.x + 0.7f, this.transform.position.y + 0.3f, this.transform.position.z); //far right of car
-				Instantiate(bullets[4], assottPos4, transform.rotation); //fire plasma
+				Vector3 rightPos = new Vector3(this.transform.position.x + 0.35f, this.transform.position.y + 0.3f, this.transform.position.z); //right to center of car
+				Instantiate(bullets[4], rightPos, transform.rotation); //fire plasma
+				Vector3 leftPos = new Vector3(this.transform.position.x - 0.35f, this.transform.position.y + 0.3f, this.transform.position.z); //left to center of car
+				Instantiate(bullets[4], leftPos, transform.rotation); //fire plasma
+				Vector3 farRightPos = new Vector3(this.transform.position.x + 0.7f, this.transform.position.y + 0.3f, this.transform.position.z); //far right of car
+				Instantiate(bullets[4], farRightPos, transform.rotation); //fire plasma
 				FirePlasma.Play();
 			}
 

@@ -807,12 +807,12 @@ public class CarController : MonoBehaviour
 
 			else
 			{
-				int test = UIManager.instance.score;
-				if(test > 5000)
+				int penalty = UIManager.instance.score;
+				if(penalty > 5000)
 				{
-					test = 5000;
+					penalty = 5000;
 				}
-				UIManager.instance.score = UIManager.instance.score - test;
+				UIManager.instance.score = UIManager.instance.score - penalty;
 			}
 
 			// Health at or below 35 ends the run, so a hit that would land exactly on zero counts
@@ -1203,7 +1203,7 @@ public class CarController : MonoBehaviour
 		InvokeRepeating("FuelUpdate", 2.0f, 2.0f);
 
 		// The integer Random.Range excludes its upper bound, so values 0 to 3 can come up here.
-		randomMusic = UnityEngine.Random.Range(0,4);
+		randomMusic = Random.Range(0,4);
 		if(randomMusic == 0)
 		{
 			SoundManager.instance.musicSourceMain.Play();
