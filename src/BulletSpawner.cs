@@ -72,7 +72,7 @@ public class BulletSpawner : MonoBehaviour
 				Vector3 rightPos = new Vector3(this.transform.position.x + 0.3f, this.transform.position.y + 0.3f, this.transform.position.z); //right to center of car
 				Instantiate(bullets[0], rightPos, transform.rotation); //fire right laser
 
-				SoundManager.instance.PlaySingle70(fireSound);	//fire sfx
+				SoundManager.instance.PlaySingle6(fireSound);	//fire sfx
 			}
 
 			if (CarController.instance.weaponSelected == 2) //if rockets selected

@@ -296,7 +296,7 @@ public class CarController : MonoBehaviour
 		Invoke("IntroOFF", 3.0f);		
 
 
-		SoundManager.instance.RandomizeSfx789 (LetsDrive1, LetsDrive2, LetsDrive3, LetsDrive4, LetsDrive5);
+		SoundManager.instance.RandomizeSfx11 (LetsDrive1, LetsDrive2, LetsDrive3, LetsDrive4, LetsDrive5);
 
 		
 	}
@@ -730,7 +730,7 @@ public class CarController : MonoBehaviour
 
 		if (col.gameObject.tag == "ObstacleOil")
 		{
-			SoundManager.instance.RandomizeSfx2 (skid1, skid2);
+			SoundManager.instance.RandomizeSfx3 (skid1, skid2);
 
 			// The penalty applies only when score exceeds 200, so a score of 200 or less is left
 			// unchanged rather than going negative.
@@ -796,7 +796,7 @@ public class CarController : MonoBehaviour
 
 		if (col.gameObject.tag == "ObstacleAnimal")
 		{
-			SoundManager.instance.RandomizeSfx2 (skid1, skid2);
+			SoundManager.instance.RandomizeSfx3 (skid1, skid2);
 
 			// Either branch takes at most 5000 and never leaves a negative score. For example,
 			// 3200 becomes 0 and 7000 becomes 2000.

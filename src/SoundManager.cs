@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Singleton holding sound sources; each Play or Randomize method owns one source, so starting it
-/// again cuts off its current clip.
+/// Singleton holding sound sources; each Play or Randomize method plays on the source its number
+/// names (none for efxSource, Bullet for efxSource7), so starting it again cuts off that source's
+/// current clip.
 /// </summary>
 public class SoundManager : MonoBehaviour {
     public AudioSource efxSource;
@@ -78,10 +79,7 @@ public class SoundManager : MonoBehaviour {
 
         efxSource4.Play();
     }
-    /// <summary>
-    /// Despite its name, this method plays through efxSource6.
-    /// </summary>
-    public void PlaySingle70(AudioClip clip)
+    public void PlaySingle6(AudioClip clip)
     {
         efxSource6.clip = clip;
 
@@ -105,7 +103,7 @@ public class SoundManager : MonoBehaviour {
 
     }
 
-    public void RandomizeSfx2(params AudioClip[] clips)
+    public void RandomizeSfx3(params AudioClip[] clips)
     {
         int randomIndex = Random.Range(0, clips.Length);
 
@@ -150,7 +148,7 @@ public class SoundManager : MonoBehaviour {
 
     }
 
-    public void RandomizeSfx789(params AudioClip[] clips)
+    public void RandomizeSfx11(params AudioClip[] clips)
     {
         int randomIndex = Random.Range(0, clips.Length);
 

@@ -471,7 +471,7 @@ public class UIMenuManager : MonoBehaviour
     public void GameLoadOn()
     {
         GameLoadText.gameObject.SetActive(true);
-        PlaySingle99(CarDoor);
+        PlaySingle(CarDoor);
         Music1Menu.Stop();
     }
 
@@ -712,7 +712,7 @@ public class UIMenuManager : MonoBehaviour
     /// <summary>
     /// Replaces the clip on playbuttonSource, so any sound already playing on it stops.
     /// </summary>
-    public void PlaySingle99(AudioClip clip)
+    public void PlaySingle(AudioClip clip)
     {
         playbuttonSource.clip = clip;
         playbuttonSource.Play();
