@@ -25,12 +25,12 @@ public class BulletMover : MonoBehaviour
 	/// Lifetime left in seconds. It is copied from destroyBulletTime in Start, so later edits to
 	/// the public field do not touch a bullet already flying.
 	/// </summary>
-	private float timer3;	//casted private to avoid getting changed
+	private float timer;	//casted private to avoid getting changed
 	
 	// Start is called before the first frame update
 	void Start()
     {
-		timer3 = destroyBulletTime;	//casted private to avoid getting changed
+		timer = destroyBulletTime;	//casted private to avoid getting changed
 	}
 
     // Update is called once per frame
@@ -41,10 +41,10 @@ public class BulletMover : MonoBehaviour
 		// removed.
 		transform.Translate(new Vector3(moveLeftRight, moveUpDown, 0) * speedb * Time.deltaTime); //moving up
 
-		timer3 -= Time.deltaTime;	//countdown timer
+		timer -= Time.deltaTime;	//countdown timer
 
 		// Removes a bullet that hit nothing, so misses do not pile up off screen.
-		if (timer3 <= 0)
+		if (timer <= 0)
 		{
 			Destroy (gameObject);
 		}

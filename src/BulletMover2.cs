@@ -13,14 +13,14 @@ public class BulletMover2 : MonoBehaviour
 	public float speedb = 8f;	//speed of bullet
 	public float destroyBulletTime = 2.2f;	//time to destroy when undetected
 	int explosionNo;	//explotion no array
-	private float timer3;	//casted private to avoid getting changed
+	private float timer;	//casted private to avoid getting changed
 
 	// Start is called before the first frame update
 	void Start()
     {
 		//random color of bullets
 		gameObject.GetComponent<Renderer>().material.color = Random.ColorHSV(0f, 1f, 1f, 1f, 0.5f, 1f);
-		timer3 = destroyBulletTime;
+		timer = destroyBulletTime;
 	}
 
     // Update is called once per frame
@@ -31,9 +31,9 @@ public class BulletMover2 : MonoBehaviour
 		// player.
 		transform.Translate(new Vector3(0, 2, 0) * speedb * Time.deltaTime); //moving up
 
-		timer3 -= Time.deltaTime;	//timer countdown
+		timer -= Time.deltaTime;	//timer countdown
 
-		if (timer3 <= 0)
+		if (timer <= 0)
 		{
 			Destroy (gameObject);
 		}

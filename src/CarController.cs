@@ -18,7 +18,7 @@ public class CarController : MonoBehaviour
 	public GameObject RailGunONOFF;
 	public GameObject SonarONOFF;
 
-	private int explosionNo2;
+	private int explosionNo;
 
 	public AudioClip damageSound1;
 	public AudioClip damageSound2;
@@ -537,8 +537,8 @@ public class CarController : MonoBehaviour
 
 				// The integer overload of Random.Range excludes the upper bound, so only index 0
 				// of explosions can come up here.
-				explosionNo2 = Random.Range(0, 1);
-				Instantiate(explosions[explosionNo2], col.gameObject.transform.position, transform.rotation);
+				explosionNo = Random.Range(0, 1);
+				Instantiate(explosions[explosionNo], col.gameObject.transform.position, transform.rotation);
 
 				SoundManager.instance.RandomizeSfx(explosionSound2, explosionSound2);
 
@@ -577,8 +577,8 @@ public class CarController : MonoBehaviour
 			{
 				UIManager.instance.score = UIManager.instance.score + 100;
 
-				explosionNo2 = Random.Range(0, 1);
-				Instantiate(explosions[explosionNo2], col.gameObject.transform.position, transform.rotation);
+				explosionNo = Random.Range(0, 1);
+				Instantiate(explosions[explosionNo], col.gameObject.transform.position, transform.rotation);
 
 				SoundManager.instance.RandomizeSfx(explosionSound2, explosionSound2);
 
@@ -617,8 +617,8 @@ public class CarController : MonoBehaviour
 			{
 				UIManager.instance.score = UIManager.instance.score + 100;
 
-				explosionNo2 = Random.Range(0, 1);
-				Instantiate(explosions[explosionNo2], col.gameObject.transform.position, transform.rotation);
+				explosionNo = Random.Range(0, 1);
+				Instantiate(explosions[explosionNo], col.gameObject.transform.position, transform.rotation);
 
 				SoundManager.instance.RandomizeSfx(explosionSound2, explosionSound2);
 
@@ -658,8 +658,8 @@ public class CarController : MonoBehaviour
 			{
 				UIManager.instance.score = UIManager.instance.score + 100;
 
-				explosionNo2 = Random.Range(0, 1);
-				Instantiate(explosions[explosionNo2], col.gameObject.transform.position, transform.rotation);
+				explosionNo = Random.Range(0, 1);
+				Instantiate(explosions[explosionNo], col.gameObject.transform.position, transform.rotation);
 
 				SoundManager.instance.RandomizeSfx(explosionSound2, explosionSound2);
 
@@ -716,8 +716,8 @@ public class CarController : MonoBehaviour
 			{
 				UIManager.instance.score = UIManager.instance.score + 100;
 
-				explosionNo2 = Random.Range(0, 1);
-				Instantiate(explosions[explosionNo2], col.gameObject.transform.position, transform.rotation);
+				explosionNo = Random.Range(0, 1);
+				Instantiate(explosions[explosionNo], col.gameObject.transform.position, transform.rotation);
 
 				SoundManager.instance.RandomizeSfx(explosionSound2, explosionSound2);
 

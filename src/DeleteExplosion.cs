@@ -6,18 +6,18 @@ using UnityEngine;
 public class DeleteExplosion : MonoBehaviour
 {
     public float explosionBulletTime = 1.5f;
-    private float timer4;
+    private float timer;
     // Start is called before the first frame update
     void Start()
     {
-        timer4 = explosionBulletTime;
+        timer = explosionBulletTime;
     }
 
     // Update is called once per frame
     void Update()
     {
-        timer4 = timer4 - Time.deltaTime;
-        if (timer4 <= 0)
+        timer = timer - Time.deltaTime;
+        if (timer <= 0)
         {
             Destroy(gameObject);
         }

@@ -22,7 +22,7 @@ public class EnemyCarMove : MonoBehaviour
     public AudioClip Explode33;
     public AudioClip Explode34;
     public GameObject[] explosions1;
-    private int explosionNo1;
+    private int explosionNo;
     public float randomic;
     public bool isCrazyCarLeft;
     public bool isCrazyCarRight;
@@ -152,8 +152,8 @@ public class EnemyCarMove : MonoBehaviour
         {
             SoundManager.instance.RandomizeSfxBullet(Explode33, Explode34);
             // Int range excludes 1, so this always picks index 0.
-            explosionNo1 = Random.Range(0, 1);
-            Instantiate(explosions1[explosionNo1], transform.position, transform.rotation);
+            explosionNo = Random.Range(0, 1);
+            Instantiate(explosions1[explosionNo], transform.position, transform.rotation);
             Destroy(gameObject);
 
         }

@@ -6,21 +6,21 @@ using UnityEngine;
 public class FurcatIntro : MonoBehaviour
 { 
     public float FurcatHide;
-    private float timerFu;
+    private float timer;
     // Start is called before the first frame update
     void Start()
     {
-        timerFu = FurcatHide;
+        timer = FurcatHide;
     }
 
     // Update is called once per frame
     void Update()
     {
         transform.Translate(new Vector3(-1f, 0, 0) * 2F * Time.deltaTime);
-        timerFu = timerFu - Time.deltaTime;
+        timer = timer - Time.deltaTime;
 
 
-        if (timerFu <= 0)
+        if (timer <= 0)
         {
             Destroy(gameObject);
 

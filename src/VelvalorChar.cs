@@ -8,21 +8,21 @@ public class VelvalorChar : MonoBehaviour
 {
 
     public float VelvalorHide;
-    private float timerF;
+    private float timer;
     // Start is called before the first frame update
     void Start()
     {
-        timerF = VelvalorHide;
+        timer = VelvalorHide;
     }
 
     // Update is called once per frame
     void Update()
     {
         transform.Translate(new Vector3(1f, Random.Range(-0.4f, 0.4f), 0) * 2F * Time.deltaTime);
-        timerF = timerF - Time.deltaTime;
+        timer = timer - Time.deltaTime;
 
 
-        if (timerF <= 0)
+        if (timer <= 0)
         {
             Destroy(gameObject);
 

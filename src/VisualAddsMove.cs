@@ -10,12 +10,12 @@ public class VisualAddsMove : MonoBehaviour
     public bool isCrazyCarLeft;
     public bool isCrazyCarRight;
 
-    private float timer2;
+    private float timer;
     public float destroyTimer = 4f;
 
     void Start()
     {
-        timer2 = destroyTimer;
+        timer = destroyTimer;
 
     }
 
@@ -37,8 +37,8 @@ public class VisualAddsMove : MonoBehaviour
             transform.Translate(new Vector3(1, 0.1f, 0) * speed * Time.deltaTime);
         }
 
-        timer2 -= Time.deltaTime;
-        if (timer2 <= 0)
+        timer -= Time.deltaTime;
+        if (timer <= 0)
         {
             Destroy(gameObject);
 
