@@ -17,19 +17,6 @@ public class CarSpawner : MonoBehaviour
     public float delayTimerApocalypse3 = 0.3f;
     public float introTimer = 4f;
     private int carNo;
-    private int carNo1;
-    private int carNo2;
-    private int carNo3;
-    private int carNo4;
-    private int carNo5;
-    private int carNo6;
-    private int carNo7;
-    private int carNo8;
-    private int carNo9;
-    private int carNo10;
-    private int carNo11;
-    private int carNo12;
-    private int carNo13;
     private int randomSide;
     private float timer;
     private float timerIntro;
@@ -58,62 +45,62 @@ public class CarSpawner : MonoBehaviour
             {
                 Vector3 tempV3 = new Vector3(-4f , transform.position.y, transform.position.z);
                 // Int range excludes 32, so indices 27 to 31; cars must hold at least 32 prefabs.
-                carNo1 = Random.Range(27, 32);
-                Instantiate(cars[carNo1], tempV3, transform.rotation);
+                carNo = Random.Range(27, 32);
+                Instantiate(cars[carNo], tempV3, transform.rotation);
 
                 Vector3 tempV4 = new Vector3(-2.5f, transform.position.y, transform.position.z);
-                carNo2 = Random.Range(27, 32);
-                Instantiate(cars[carNo2], tempV4, transform.rotation);
+                carNo = Random.Range(27, 32);
+                Instantiate(cars[carNo], tempV4, transform.rotation);
 
                 Vector3 tempV5 = new Vector3(-1f, transform.position.y, transform.position.z);
-                carNo3 = Random.Range(27, 32);
-                Instantiate(cars[carNo3], tempV5, transform.rotation);
+                carNo = Random.Range(27, 32);
+                Instantiate(cars[carNo], tempV5, transform.rotation);
 
                 Vector3 tempV6 = new Vector3(0.5f, transform.position.y, transform.position.z);
-                carNo4 = Random.Range(27, 32);
-                Instantiate(cars[carNo4], tempV6, transform.rotation);
+                carNo = Random.Range(27, 32);
+                Instantiate(cars[carNo], tempV6, transform.rotation);
             }
             else if (randomSide > 2 && randomSide < 6) //it will spawn cars in the middle of the road
             {
                 Vector3 tempV8 = new Vector3(4f, transform.position.y, transform.position.z);
-                carNo6 = Random.Range(27, 32);
-                Instantiate(cars[carNo6], tempV8, transform.rotation);
+                carNo = Random.Range(27, 32);
+                Instantiate(cars[carNo], tempV8, transform.rotation);
 
                 Vector3 tempV9 = new Vector3(2.5f, transform.position.y, transform.position.z);
-                carNo7 = Random.Range(27, 32);
-                Instantiate(cars[carNo7], tempV9, transform.rotation);
+                carNo = Random.Range(27, 32);
+                Instantiate(cars[carNo], tempV9, transform.rotation);
 
                 Vector3 tempV10 = new Vector3(1f, transform.position.y, transform.position.z);
-                carNo8 = Random.Range(27, 32);
-                Instantiate(cars[carNo8], tempV10, transform.rotation);
+                carNo = Random.Range(27, 32);
+                Instantiate(cars[carNo], tempV10, transform.rotation);
 
                 Vector3 tempV11 = new Vector3(-0.5f, transform.position.y, transform.position.z);
-                carNo9 = Random.Range(27, 32);
-                Instantiate(cars[carNo9], tempV11, transform.rotation);
+                carNo = Random.Range(27, 32);
+                Instantiate(cars[carNo], tempV11, transform.rotation);
             }
             else if (randomSide > 5 && randomSide < 23) //it will spawn 2 cars at a time
             {
                 Vector3 tempV12 = new Vector3(Random.Range(-4f, -0.5f), transform.position.y, transform.position.z);
-                carNo11 = Random.Range(5, 26);
-                Instantiate(cars[carNo11], tempV12, transform.rotation);
+                carNo = Random.Range(5, 26);
+                Instantiate(cars[carNo], tempV12, transform.rotation);
 
                 Vector3 tempV13 = new Vector3(Random.Range(0.5f, 4f), transform.position.y, transform.position.z);
-                carNo12 = Random.Range(17, 26);
-                Instantiate(cars[carNo12], tempV13, transform.rotation);
+                carNo = Random.Range(17, 26);
+                Instantiate(cars[carNo], tempV13, transform.rotation);
             }
             else if (randomSide > 22 && randomSide < 29) //it will spawn 3 cars at a time
             {
                 Vector3 tempV15 = new Vector3(-3.5f, transform.position.y, transform.position.z);
-                carNo11 = Random.Range(5, 118);
-                Instantiate(cars[carNo11], tempV15, transform.rotation);
+                carNo = Random.Range(5, 118);
+                Instantiate(cars[carNo], tempV15, transform.rotation);
 
                 Vector3 tempV16 = new Vector3(0f, transform.position.y, transform.position.z);
-                carNo12 = Random.Range(90, 106);
-                Instantiate(cars[carNo12], tempV16, transform.rotation);
+                carNo = Random.Range(90, 106);
+                Instantiate(cars[carNo], tempV16, transform.rotation);
 
                 Vector3 tempV17 = new Vector3(3.5f, transform.position.y, transform.position.z);
-                carNo13 = Random.Range(17, 88);
-                Instantiate(cars[carNo13], tempV17, transform.rotation);
+                carNo = Random.Range(17, 88);
+                Instantiate(cars[carNo], tempV17, transform.rotation);
             }
             else if(randomSide > 28)
             {
