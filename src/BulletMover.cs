@@ -55,14 +55,14 @@ public class BulletMover : MonoBehaviour
 	/// every later tag check still runs. Each tag has its own block, so only one block matches any
 	/// one contact.
 	/// </summary>
-	private void OnCollisionEnter2D(Collision2D col2) //if projectile collides
+	private void OnCollisionEnter2D(Collision2D col) //if projectile collides
 	{
 		//Destroyed bonus car
-		if (col2.gameObject.tag == "CarHitBonus")
+		if (col.gameObject.tag == "CarHitBonus")
 		{
 			// The target is removed before the bonus text shows. It only gives points once because
 			// this bullet is destroyed in the same block.
-			Destroy(col2.gameObject);
+			Destroy(col.gameObject);
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 			UIManager.instance.score += 150;	//score for killing car bonus
 			CarController.instance.BonusText.text = "SMASH +150 POINTS!";
@@ -83,11 +83,11 @@ public class BulletMover : MonoBehaviour
 		}
 
 		//Destroyed supercar
-		if (col2.gameObject.tag == "CarHitSupercar")
+		if (col.gameObject.tag == "CarHitSupercar")
 		{
 			// Supercar kill is worth 300 and shows its text on BonusText3. Each car type uses its
 			// own text element, so two quick kills do not overwrite each other.
-			Destroy(col2.gameObject);
+			Destroy(col.gameObject);
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 			UIManager.instance.score += 300;	//score for killing supercar bonus
 			CarController.instance.BonusText3.text = "BLAST'EM +300 SCORE!";
@@ -102,10 +102,10 @@ public class BulletMover : MonoBehaviour
 		}
 
 		//Destroyed special car
-		if (col2.gameObject.tag == "CarHitSpecial")
+		if (col.gameObject.tag == "CarHitSpecial")
 		{
 			// Special car kill is worth 240 and uses BonusText2 and SetBonusTextOff2.
-			Destroy(col2.gameObject);
+			Destroy(col.gameObject);
 			UIManager.instance.score += 240; //score for killing special car bonus
 			CarController.instance.BonusText2.text = "BANG! +240 POINTS!";
 			CarController.instance.BonusText2.canvasRenderer.SetAlpha(0.01f);
@@ -120,11 +120,11 @@ public class BulletMover : MonoBehaviour
 		}
 
 		//Destroyed tank car
-		if (col2.gameObject.tag == "CarHitTank")
+		if (col.gameObject.tag == "CarHitTank")
 		{
 			// Tanks and the barrel pickups below are destroyed with effects but give no score and
 			// show no text.
-			Destroy(col2.gameObject);
+			Destroy(col.gameObject);
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 
 			//Destroyed and Explode bullet
@@ -134,9 +134,9 @@ public class BulletMover : MonoBehaviour
 		}
 
 		//Destroyed DBarrel Bonus
-		if (col2.gameObject.tag == "DoubleExpBarr")
+		if (col.gameObject.tag == "DoubleExpBarr")
 		{
-			Destroy(col2.gameObject);
+			Destroy(col.gameObject);
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 
 			//Destroyed and Explode bullet
@@ -146,9 +146,9 @@ public class BulletMover : MonoBehaviour
 		}
 
 		//Destroyed Turbo Bonus
-		if (col2.gameObject.tag == "TurboBarrel")
+		if (col.gameObject.tag == "TurboBarrel")
 		{
-			Destroy(col2.gameObject);
+			Destroy(col.gameObject);
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 
 			//Destroyed and Explode bullet
@@ -158,9 +158,9 @@ public class BulletMover : MonoBehaviour
 		}
 
 		//Destroyed Shield Bonus
-		if (col2.gameObject.tag == "ShieldBarrel")
+		if (col.gameObject.tag == "ShieldBarrel")
 		{
-			Destroy(col2.gameObject);
+			Destroy(col.gameObject);
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 
 			//Destroyed and Explode bullet
@@ -170,9 +170,9 @@ public class BulletMover : MonoBehaviour
 		}
 
 		//Destroyed Repair Bonus
-		if (col2.gameObject.tag == "Repair")
+		if (col.gameObject.tag == "Repair")
 		{
-			Destroy(col2.gameObject);
+			Destroy(col.gameObject);
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 
 			//Destroyed and Explode bullet
@@ -182,9 +182,9 @@ public class BulletMover : MonoBehaviour
 		}
 
 		//Destroyed nuclear barrel bonus
-		if (col2.gameObject.tag == "NuclearBarrel")
+		if (col.gameObject.tag == "NuclearBarrel")
 		{
-			Destroy(col2.gameObject);
+			Destroy(col.gameObject);
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 
 			//Destroyed and Explode bullet
@@ -194,10 +194,10 @@ public class BulletMover : MonoBehaviour
 		}
 
 		//Hit animals
-		if (col2.gameObject.tag == "ObstacleAnimal")
+		if (col.gameObject.tag == "ObstacleAnimal")
 		{
 			//Destroyed obstacle and explode on hit
-			Destroy(col2.gameObject);
+			Destroy(col.gameObject);
 			SoundManager.instance.RandomizeSfxBullet(Explode1,Explode2);
 			explosionNo = Random.Range(0, 1);
 			Instantiate(explosions[explosionNo], transform.position, transform.rotation); //explode animal
@@ -230,9 +230,9 @@ public class BulletMover : MonoBehaviour
 		}
 
 		//Destroyed oil barrel
-		if (col2.gameObject.tag == "ObstacleOil")
+		if (col.gameObject.tag == "ObstacleOil")
 		{
-			Destroy(col2.gameObject);
+			Destroy(col.gameObject);
 			SoundManager.instance.RandomizeSfxBullet(Explode1,Explode2);
 			explosionNo = Random.Range(0, 1);
 			Instantiate(explosions[explosionNo], transform.position, transform.rotation);
@@ -240,11 +240,11 @@ public class BulletMover : MonoBehaviour
 		}
 
 		//enemy bullets destroyed
-		if (col2.gameObject.tag == "Bullets2")
+		if (col.gameObject.tag == "Bullets2")
 		{
 			// Player and enemy shots cancel each other out. This relies on the enemy shot carrying
 			// the "Bullets2" tag.
-			Destroy(col2.gameObject);
+			Destroy(col.gameObject);
 			SoundManager.instance.RandomizeSfxBullet(Explode1,Explode2);
 			explosionNo = Random.Range(0, 1);
 			Instantiate(explosions[explosionNo], transform.position, transform.rotation);

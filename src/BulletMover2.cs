@@ -39,10 +39,10 @@ public class BulletMover2 : MonoBehaviour
 		}
 	}
 
-	private void OnCollisionEnter2D(Collision2D col2) //if projectile collides
+	private void OnCollisionEnter2D(Collision2D col) //if projectile collides
 	{
 		//Destroyed bonus car
-		if (col2.gameObject.tag == "CarHitBonus")
+		if (col.gameObject.tag == "CarHitBonus")
 		{
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 			//Destroyed and Explode bullet
@@ -54,7 +54,7 @@ public class BulletMover2 : MonoBehaviour
 		}
 
 		//Destroyed supercar
-		if (col2.gameObject.tag == "CarHitSupercar")
+		if (col.gameObject.tag == "CarHitSupercar")
 		{
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 			//Destroyed and Explode bullet
@@ -64,7 +64,7 @@ public class BulletMover2 : MonoBehaviour
 		}
 
 		//Destroyed special car
-		if (col2.gameObject.tag == "CarHitSpecial")
+		if (col.gameObject.tag == "CarHitSpecial")
 		{
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 			//Destroyed and Explode bullet
@@ -74,7 +74,7 @@ public class BulletMover2 : MonoBehaviour
 		}
 
 		//Destroyed tank car
-		if (col2.gameObject.tag == "CarHitTank")
+		if (col.gameObject.tag == "CarHitTank")
 		{
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 			//Destroyed and Explode bullet
@@ -84,11 +84,11 @@ public class BulletMover2 : MonoBehaviour
 		}
 
 		//Destroyed DBarrel Bonus
-		if (col2.gameObject.tag == "DoubleExpBarr")
+		if (col.gameObject.tag == "DoubleExpBarr")
 		{
 			// Unlike the car tags, pickups and obstacles hit by enemy fire are destroyed, so the
 			// player loses them.
-			Destroy(col2.gameObject);
+			Destroy(col.gameObject);
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 
 			//Destroyed and Explode bullet
@@ -98,9 +98,9 @@ public class BulletMover2 : MonoBehaviour
 		}
 
 		//Destroyed Turbo Bonus
-		if (col2.gameObject.tag == "TurboBarrel")
+		if (col.gameObject.tag == "TurboBarrel")
 		{
-			Destroy(col2.gameObject);
+			Destroy(col.gameObject);
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 
 			//Destroyed and Explode bullet
@@ -110,9 +110,9 @@ public class BulletMover2 : MonoBehaviour
 		}
 
 		//Destroyed Shield Bonus
-		if (col2.gameObject.tag == "ShieldBarrel")
+		if (col.gameObject.tag == "ShieldBarrel")
 		{
-			Destroy(col2.gameObject);
+			Destroy(col.gameObject);
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 
 			//Destroyed and Explode bullet
@@ -122,9 +122,9 @@ public class BulletMover2 : MonoBehaviour
 		}
 
 		//Destroyed Repair Bonus
-		if (col2.gameObject.tag == "Repair")
+		if (col.gameObject.tag == "Repair")
 		{
-			Destroy(col2.gameObject);
+			Destroy(col.gameObject);
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 
 			//Destroyed and Explode bullet
@@ -134,9 +134,9 @@ public class BulletMover2 : MonoBehaviour
 		}
 
 		//Destroyed nuclear barrel bonus
-		if (col2.gameObject.tag == "NuclearBarrel")
+		if (col.gameObject.tag == "NuclearBarrel")
 		{
-			Destroy(col2.gameObject);
+			Destroy(col.gameObject);
 			SoundManager.instance.RandomizeSfxBullet(Explode1, Explode2);
 
 			//Destroyed and Explode bullet
@@ -146,9 +146,9 @@ public class BulletMover2 : MonoBehaviour
 		}
 
 		//Destroyed Animal
-		if (col2.gameObject.tag == "ObstacleAnimal")
+		if (col.gameObject.tag == "ObstacleAnimal")
 		{
-			Destroy(col2.gameObject);
+			Destroy(col.gameObject);
 			SoundManager.instance.RandomizeSfxBullet(Explode1,Explode2);
 			explosionNo = Random.Range(0, 1);
 			Instantiate(explosions[explosionNo], transform.position, transform.rotation);
@@ -156,9 +156,9 @@ public class BulletMover2 : MonoBehaviour
 		}
 
 		//Destroyed oil
-		if (col2.gameObject.tag == "ObstacleOil")
+		if (col.gameObject.tag == "ObstacleOil")
 		{
-			Destroy(col2.gameObject);
+			Destroy(col.gameObject);
 			SoundManager.instance.RandomizeSfxBullet(Explode1,Explode2);
 			explosionNo = Random.Range(0, 1);
 			Instantiate(explosions[explosionNo], transform.position, transform.rotation);
@@ -166,7 +166,7 @@ public class BulletMover2 : MonoBehaviour
 		}
 
 		//OnHit player
-		if (col2.gameObject.tag == "Player")
+		if (col.gameObject.tag == "Player")
 		{
 			//Fx
 			SoundManager.instance.RandomizeSfxBullet(Explode1,Explode2);

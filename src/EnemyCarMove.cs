@@ -146,9 +146,9 @@ public class EnemyCarMove : MonoBehaviour
 
     }
 
-    void OnTriggerEnter2D(Collider2D col2)
+    void OnTriggerEnter2D(Collider2D col)
     {
-        if (col2.gameObject.tag == "RailgunSonar")
+        if (col.gameObject.tag == "RailgunSonar")
         {
             SoundManager.instance.RandomizeSfxBullet(Explode33, Explode34);
             // Int range excludes 1, so this always picks index 0.
