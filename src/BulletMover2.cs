@@ -1,12 +1,12 @@
 using UnityEngine;
 
 //Enemy bullets
+/// <summary>
+/// Enemy projectile. It damages the player and wipes out obstacles and pickups, but passes its
+/// effects onto enemy cars without destroying them.
+/// </summary>
 public class BulletMover2 : MonoBehaviour
 {
-	/// <summary>
-	/// Enemy projectile. It damages the player and wipes out obstacles and pickups, but passes its
-	/// effects onto enemy cars without destroying them.
-	/// </summary>
 	public AudioClip Explode1;
 	public AudioClip Explode2;
 	public GameObject[] explosions;	//car explosions
